@@ -1,4 +1,3 @@
-using TWCm;
 using System;
 using System.Text;
 
@@ -97,35 +96,35 @@ namespace Twenty_Crypt
             /* ENCRYPTION ALGORITHM */
 
             // Reverse first half
-            text = TWCm.TWCm.ReverseSegment(text.Substring(0, 10)) + text.Substring(10, text.Length - 10);
+            text = TWCm.ReverseSegment(text.Substring(0, 10)) + text.Substring(10, text.Length - 10);
 
             /* Interweave even and odd index characters */
-            text = TWCm.TWCm.ExtractOddChars(text) + TWCm.TWCm.ExtractEvenChars(text);
+            text = TWCm.ExtractOddChars(text) + TWCm.ExtractEvenChars(text);
 
             // Shift letters by key number
-            text = TWCm.TWCm.ShiftLetters(text, key[0]);
+            text = TWCm.ShiftLetters(text, key[0]);
 
             // Reverse index of odd characters
-            text = TWCm.TWCm.ReverseIndexChars(text, "odd");
+            text = TWCm.ReverseIndexChars(text, "odd");
 
             // Shift string by key
             text = text.Substring(key[1], text.Length - key[1]) + text.Substring(0, key[1]);
 
             //Interleave alternate character
-            text = TWCm.TWCm.ExtractOddChars(text) + TWCm.TWCm.ExtractEvenChars(text);
+            text = TWCm.ExtractOddChars(text) + TWCm.ExtractEvenChars(text);
 
             // Reverse index of even characters
-            text = TWCm.TWCm.ReverseIndexChars(text, "even");
+            text = TWCm.ReverseIndexChars(text, "even");
 
             // Invert case of characters in every second pair
-            text = TWCm.TWCm.InvertCase(text.Substring(0, 2)) + text.Substring(2, 2)
-                + TWCm.TWCm.InvertCase(text.Substring(4, 2)) + text.Substring(6, 2)
-                + TWCm.TWCm.InvertCase(text.Substring(8, 2)) + text.Substring(10, 2)
-                + TWCm.TWCm.InvertCase(text.Substring(12, 2)) + text.Substring(14, 2)
-                + TWCm.TWCm.InvertCase(text.Substring(16, 2)) + text.Substring(18, text.Length - 18);
+            text = TWCm.InvertCase(text.Substring(0, 2)) + text.Substring(2, 2)
+                + TWCm.InvertCase(text.Substring(4, 2)) + text.Substring(6, 2)
+                + TWCm.InvertCase(text.Substring(8, 2)) + text.Substring(10, 2)
+                + TWCm.InvertCase(text.Substring(12, 2)) + text.Substring(14, 2)
+                + TWCm.InvertCase(text.Substring(16, 2)) + text.Substring(18, text.Length - 18);
 
             // Reverse second half
-            text = text.Substring(0, 10) + TWCm.TWCm.ReverseSegment(text.Substring(10, text.Length - 10));
+            text = text.Substring(0, 10) + TWCm.ReverseSegment(text.Substring(10, text.Length - 10));
 
             //Convert to base64
             text = Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
@@ -136,28 +135,28 @@ namespace Twenty_Crypt
             text = text.Substring(28 - key[2], text.Length - (28 - key[2])) + text.Substring(0, 28 - key[2]);
 
             /* Interweave even and odd index characters */
-            text = TWCm.TWCm.ExtractOddChars(text) + TWCm.TWCm.ExtractEvenChars(text);
+            text = TWCm.ExtractOddChars(text) + TWCm.ExtractEvenChars(text);
 
             // Reverse index of even characters
-            text = TWCm.TWCm.ReverseIndexChars(text, "even");
+            text = TWCm.ReverseIndexChars(text, "even");
 
             // Interleave alternate character
-            text = TWCm.TWCm.ExtractEvenChars(text) + TWCm.TWCm.ExtractOddChars(text);
+            text = TWCm.ExtractEvenChars(text) + TWCm.ExtractOddChars(text);
 
             // Invert case of characters in string
-            text = TWCm.TWCm.InvertCase(text);
+            text = TWCm.InvertCase(text);
 
             // Reverse first half
-            text = TWCm.TWCm.ReverseSegment(text.Substring(0, 14)) + text.Substring(14, text.Length - 14);
+            text = TWCm.ReverseSegment(text.Substring(0, 14)) + text.Substring(14, text.Length - 14);
 
             // Shift string by key
             text = text.Substring(key[3], text.Length - key[3]) + text.Substring(0, key[3]);
 
             // Shift letters by key number
-            text = TWCm.TWCm.ShiftLetters(text, key[4] * -1);
+            text = TWCm.ShiftLetters(text, key[4] * -1);
 
             // Reverse second half
-            text = text.Substring(0, 14) + TWCm.TWCm.ReverseSegment(text.Substring(14, text.Length - 14));
+            text = text.Substring(0, 14) + TWCm.ReverseSegment(text.Substring(14, text.Length - 14));
 
             //Convert to base64 string
             text = Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
