@@ -34,6 +34,13 @@ public class ProgramTests
         Assert.Contains("\n Decoded text: " + "Meet me at the old mill".PadRight(40) + "\n", Run("twcd", Encoded, Key));
     }
 
+    [Fact]
+    public void DecodesNonAsciiTextBack()
+    {
+        string encoded = Run("twce", "Café crème for Zoë", Key).Split(" Encoded text: ")[1].Split('\n')[0];
+        Assert.Contains("\n Decoded text: Café crème for Zoë ", Run("twcd", encoded, Key));
+    }
+
     [Theory]
     [InlineData("twce", "Meet me", "0102030426", "Invalid key.\nUsage: twce [text] [key]")]
     [InlineData("twcd", Encoded, "0102030426", "Invalid key.\nUsage: twcd [text] [key]")]

@@ -37,7 +37,7 @@ namespace Twenty_Crypt
 			{
 				// Second Base64 layer; a block that fails here ends the program, and earlier
 				// blocks are not printed.
-				text = Encoding.UTF8.GetString(FromBase64String(text));
+				text = Encoding.Latin1.GetString(FromBase64String(text));
 			}
 			catch (FormatException)
 			{
@@ -100,7 +100,7 @@ namespace Twenty_Crypt
 								// are joined in order.
 								res += Decode(text.Substring(40 * i, 40), decodeKey);
 							}
-						Console.WriteLine(" Decoded text: " + res);
+						Console.WriteLine(" Decoded text: " + Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(res)));
 						Environment.Exit(0);
 					}
 					else

@@ -34,7 +34,7 @@ namespace Twenty_Crypt
                                     {
                                         int j = 0;
                                         int k = 0;
-                                        string plainText = args[0];
+                                        string plainText = Encoding.Latin1.GetString(Encoding.UTF8.GetBytes(args[0]));
                                         string cipherText = "";
                                         int passes = (int)Math.Ceiling((double)plainText.Length / (double)20);
                                         int[] intKey = { Convert.ToInt32(key.Substring(0, 2)), Convert.ToInt32(key.Substring(2, 2)),
@@ -43,7 +43,7 @@ namespace Twenty_Crypt
                                         };
                                         int[] TWCkey = intKey;
 
-                                        Console.WriteLine("Original text: " + plainText);
+                                        Console.WriteLine("Original text: " + args[0]);
 
                                         for (int i = 0; i < passes; i++)
                                         {
@@ -127,7 +127,7 @@ namespace Twenty_Crypt
             text = text.Substring(0, 10) + TWCm.ReverseSegment(text.Substring(10, text.Length - 10));
 
             //Convert to base64
-            text = Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
+            text = Convert.ToBase64String(Encoding.Latin1.GetBytes(text));
 
             /* SECOND PASS */
 
