@@ -1,5 +1,4 @@
 using System;
-using System.Buffers;
 
 namespace Twenty_Crypt;
 
@@ -120,20 +119,20 @@ public class TWCm
         {
             if (c > 'A' - 1 && c < 'Z' + 1)
             {
-                if ((int)c + key > 90) shiftedString += (char)((int)c + key - 26);
+                if (c + key > 90) shiftedString += (char)(c + key - 26);
 
-                else if ((int)c + key < 65) shiftedString += (char)((int)c + key + 26);
+                else if (c + key < 65) shiftedString += (char)(c + key + 26);
 
-                else shiftedString += (char)((int)c + key);
+                else shiftedString += (char)(c + key);
             }
 
             else if (c > 'a' - 1 && c < 'z' + 1)
             {
-                if ((int)c + key > 122) shiftedString += (char)((int)c + key - 26);
+                if (c + key > 122) shiftedString += (char)(c + key - 26);
 
-                else if ((int)c + key < 97) shiftedString += (char)((int)c + key + 26);
+                else if (c + key < 97) shiftedString += (char)(c + key + 26);
 
-                else shiftedString += (char)((int)c + key);
+                else shiftedString += (char)(c + key);
             }
 
             else shiftedString += c;
