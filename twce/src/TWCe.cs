@@ -36,12 +36,11 @@ namespace Twenty_Crypt
                                         int k = 0;
                                         string plainText = Encoding.Latin1.GetString(Encoding.UTF8.GetBytes(args[0]));
                                         string cipherText = "";
-                                        int passes = (int)Math.Ceiling((double)plainText.Length / (double)20);
+                                        int passes = (int)Math.Ceiling((double)plainText.Length / 20);
                                         int[] intKey = { Convert.ToInt32(key.Substring(0, 2)), Convert.ToInt32(key.Substring(2, 2)),
                                                         Convert.ToInt32(key.Substring(4, 2)), Convert.ToInt32(key.Substring(6, 2)),
                                                         Convert.ToInt32(key.Substring(8, key.Length-8))
                                         };
-                                        int[] TWCkey = intKey;
 
                                         Console.WriteLine("Original text: " + args[0]);
 
@@ -66,7 +65,7 @@ namespace Twenty_Crypt
                                                     text = text + " ";
                                                 }
                                             }
-                                            cipherText = cipherText + Encode(text, TWCkey);
+                                            cipherText = cipherText + Encode(text, intKey);
 
                                         }
 
